@@ -20,6 +20,17 @@ public class WinMenu : MonoBehaviour
     public void Continue()
     {
         SoundManager.PlaySound("MBC");
+        // Goes on to the next scene in build order as a new level. After the last comes the first.
+        SceneManager.LoadScene((SceneManager.GetActiveScene().buildIndex + 1) % SceneManager.sceneCountInBuildSettings);
+        OBJWinMenu.SetActive(false);
+        gm.LevelFinished = false;
+        Time.timeScale = 1f;
+        gm.GameTime = 0f;
+        gm.RedLOpen = false;
+        gm.BlueLOpen = false;
+        gm.GreenLOpen = false;
+        gm.GoldLOpen = false;
+        gm.lastCheckPointPos = Vector2.zero;
     }
 
     public void Restart()
