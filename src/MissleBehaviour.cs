@@ -20,6 +20,8 @@ public class MissleBehaviour : MonoBehaviour
         // Enabling the range collider lets MissleRadius start dealing area damage and counting its
         // lifetime.
         MissleRange.GetComponent<CircleCollider2D>().enabled = true;
+        // The range is a child of the missile. Unparented, it outlives the missile for its 0.5 s.
+        MissleRange.transform.parent = null;
         Destroy(gameObject);
     }
 }
