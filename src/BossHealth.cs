@@ -100,7 +100,7 @@ public class BossHealth : MonoBehaviour
             Destroy(Boss);
             
         }
-        if (HP <= 0f)
+        else if (HP <= 0f)
         {
             SoundManager.PlaySound("TankExplosion");
             Instantiate(Explosion, transform.position, transform.rotation);

@@ -24,7 +24,7 @@ public class EnemyHealth : MonoBehaviour
             Instantiate(Explosion, transform.position, transform.rotation);
             Destroy(gameObject);
         }
-        if (HP <= 0f)
+        else if (HP <= 0f)
         {
             SoundManager.PlaySound("TankExplosion");
             Instantiate(Explosion, transform.position, transform.rotation);

@@ -59,7 +59,7 @@ public class MissleFollow : MonoBehaviour
             SoundManager.PlaySound("TankExplosion");
             Instantiate(Explosion, transform.position, transform.rotation);
         }
-        if (TTD >= 5f)
+        else if (TTD >= 5f)
         {
             Destroy(gameObject);
             SoundManager.PlaySound("TankExplosion");
