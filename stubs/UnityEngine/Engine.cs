@@ -117,7 +117,7 @@ namespace UnityEngine
 
         static void Destroys()
         {
-            foreach (var gameObject in dying.Where(g => !g.destroyed).ToList())
+            foreach (var gameObject in dying.Where(g => !g.destroyed).Distinct().ToList())
             {
                 Log("destroyed " + gameObject.name);
                 gameObject.transform.parent?.children.Remove(gameObject.transform);
