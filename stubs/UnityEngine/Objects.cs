@@ -61,13 +61,16 @@ namespace UnityEngine
         public string tag = "Untagged";
         internal bool activeSelf = true, persistent;
         internal List<Component> components = new List<Component>();
-        public Transform transform { get; private set; }
+        Transform ownTransform;
+
+        /// <summary>As in Unity, a destroyed object's transform can't be reached.</summary>
+        public Transform transform => destroyed ? throw new InvalidOperationException("The GameObject " + name + " has been destroyed but is still used.") : ownTransform;
 
         public GameObject(string name)
         {
             this.name = name;
-            transform = new Transform { gameObject = this };
-            components.Add(transform);
+            ownTransform = new Transform { gameObject = this };
+            components.Add(ownTransform);
             Engine.objects.Add(this);
         }
 
@@ -99,7 +102,7 @@ namespace UnityEngine
             Engine.objects.Where(g => g.tag == tag && !g.destroyed && g.activeInHierarchy).ToArray();
 
         internal IEnumerable<GameObject> Descendants() =>
-            transform.children.SelectMany(c => c.gameObject.Descendants()).Prepend(this);
+            ownTransform.children.SelectMany(c => c.gameObject.Descendants()).Prepend(this);
 
         internal IEnumerable<MonoBehaviour> Behaviours() => components.OfType<MonoBehaviour>().ToList();
 
@@ -120,10 +123,10 @@ namespace UnityEngine
             var copy = (GameObject)original.MemberwiseClone();
             copies[original] = copy;
             copy.components = original.components.Select(c => c.Copy(copies)).ToList();
-            copy.transform = (Transform)copies[original.transform];
-            copy.transform.children = new List<Transform>();
-            foreach (var child in original.transform.children)
-                copy.transform.children.Add(Copy(child.gameObject, copies).transform);
+            copy.ownTransform = (Transform)copies[original.ownTransform];
+            copy.ownTransform.children = new List<Transform>();
+            foreach (var child in original.ownTransform.children)
+                copy.ownTransform.children.Add(Copy(child.gameObject, copies).ownTransform);
             return copy;
         }
     }
