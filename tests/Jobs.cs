@@ -287,6 +287,11 @@ public class Jobs
         Run(BossDown);
         Run("click WinMenu MainMenu");
         Cleared();
+        Run(Demo, "wait 1");
+        Open();
+        Run(BossDown);
+        Run("click WinMenu Continue");
+        Cleared();
     }
 
     [Fact]
