@@ -117,7 +117,7 @@ namespace UnityEngine
 
         static void Destroys()
         {
-            foreach (var gameObject in dying.Where(g => !g.destroyed).Distinct().ToList())
+            foreach (var gameObject in dying.Distinct().Where(g => !g.destroyed))
             {
                 Log("destroyed " + gameObject.name);
                 gameObject.transform.parent?.children.Remove(gameObject.transform);
