@@ -56,6 +56,7 @@ public class PatrolRL : MonoBehaviour
         {
             // Stopping resets the cycle, so patrol resumes with the Leftspeed leg.
             TimeToGoBack = 0f;
+            TriggerTimer = 0f;
         }
     }
 

@@ -55,6 +55,7 @@ public class PatrolRotationRL : MonoBehaviour
         if (isPatrolling == false)
         {
             TimeToGoBack = 0;
+            TriggerTimer = 0;
         }
     }
 

@@ -57,6 +57,7 @@ public class PatrolRotationUD : MonoBehaviour
         if (isPatrolling == false)
         {
             TimeToGoBack = 0;
+            TriggerTimer = 0;
         }
     }
 

@@ -62,6 +62,7 @@ public class PatrolUD : MonoBehaviour
         if (isPatrolling == false)
         {
             TimeToGoBack = 0;
+            TriggerTimer = 0;
         }
     }
 

@@ -393,6 +393,12 @@ public class Jobs
         Assert.Equal(tank3.y, Position("Tank3").y);
         Assert.Equal(-90, Facing("Turret1"), 1);
         Assert.Equal(0, Facing("Turret2"), 1);
+        // Leaving starts each patrol over at its first leg, and its second leg is whole again.
+        Run("exit Player Tank2", "exit Player Tank3", "exit Player Turret1", "exit Player Turret2", "wait 5.5");
+        Assert.Equal(tank2.x - 1.5, Position("Tank2").x, 0.1);
+        Assert.Equal(tank3.y - 1.5, Position("Tank3").y, 0.1);
+        Assert.Equal(-90, Facing("Turret1"), 1);
+        Assert.Equal(0, Facing("Turret2"), 1);
 
         // The chaser closes to its stop distance of 4, facing the player, and backs off inside it.
         Run("enter Player Tank1", "wait 3");
