@@ -21,10 +21,11 @@ public class WinMenu : MonoBehaviour
     {
         SoundManager.PlaySound("MBC");
         // Goes on to the next scene in build order as a new level. After the last comes the first.
+        // Time stays frozen, as MainMenu leaves it, until the next level's CheckWin restores it,
+        // so GameTime doesn't count in the main menu.
         SceneManager.LoadScene((SceneManager.GetActiveScene().buildIndex + 1) % SceneManager.sceneCountInBuildSettings);
         OBJWinMenu.SetActive(false);
         gm.LevelFinished = false;
-        Time.timeScale = 1f;
         gm.GameTime = 0f;
         gm.RedLOpen = false;
         gm.BlueLOpen = false;

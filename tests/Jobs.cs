@@ -317,7 +317,8 @@ public class Jobs
         Run(BossDown);
         // Demo is the last scene of the build, so Continue goes on to the first, the main menu.
         Assert.Equal("sound MenuButtonClick\nhidden WinMenu\nscene MainMenu loaded\n", Run("click WinMenu Continue"));
-        Assert.Equal(1, Time.timeScale);
+        Run("wait 1");
+        Assert.Equal(0, Progress.GameTime);
         Assert.False(Progress.LevelFinished);
         Run(Demo, "wait 0.05");
         Run(BossDown);
