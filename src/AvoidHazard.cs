@@ -6,14 +6,17 @@ using UnityEngine;
 public class AvoidHazard : MonoBehaviour
 {
     public bool HazardNear;
+    private int hazardCount;
     void OnTriggerEnter2D(Collider2D trig)
     {
         if (trig.gameObject.tag == "Lava")
         {
+            hazardCount++;
             HazardNear = true;
         }
         if (trig.gameObject.tag == "Barrel")
         {
+            hazardCount++;
             HazardNear = true;
         }
     }
@@ -21,12 +24,14 @@ public class AvoidHazard : MonoBehaviour
     {
         if (trig.gameObject.tag == "Lava")
         {
-            // Leaving any one hazard clears the flag, even if another still overlaps.
-            HazardNear = false;
+            // The flag clears once the last overlapping hazard is left.
+            hazardCount--;
+            HazardNear = hazardCount > 0;
         }
         if (trig.gameObject.tag == "Barrel")
         {
-            HazardNear = false;
+            hazardCount--;
+            HazardNear = hazardCount > 0;
         }
     }
 }
