@@ -72,9 +72,9 @@ public class TankShot : MonoBehaviour
             {
                 ChargeUI.SetActive(true);
                 // Fills over 3 s: holding for 1.5 s gives 0.5, and the value is clamped at 1.
-                ChargeBar.fillAmount = Mathf.Clamp(HeldDown / 3, 0f, 1f);
+                ChargeBar.fillAmount = Mathf.Clamp(HeldDown / BulletCharge, 0f, 1f);
             }
-            if (TimeTillCharged >= 3)
+            if (TimeTillCharged >= BulletCharge)
             {
                 isCharged = true;
             }
