@@ -24,14 +24,14 @@ public class PlayerHealth : MonoBehaviour
         if (HP == 0)
         {
             SoundManager.PlaySound("TankExplosion");
-            GameObject ship = Instantiate(Explosion, transform.position, transform.rotation);
+            Instantiate(Explosion, transform.position, transform.rotation);
             DeathScreen.SetActive(true);
             Destroy(gameObject);
         }
         else if (HP <= 0)
         {
             SoundManager.PlaySound("TankExplosion");
-            GameObject ship = Instantiate(Explosion, transform.position, transform.rotation);
+            Instantiate(Explosion, transform.position, transform.rotation);
             DeathScreen.SetActive(true);
             Destroy(gameObject);
         }

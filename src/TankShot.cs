@@ -44,7 +44,7 @@ public class TankShot : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Mouse0) && NextFire > 0.8f)
         {
             SoundManager.PlaySound("ShootBullet");
-            GameObject Smoke = Instantiate(GunSmokeP, GunSmoke.position, GunSmoke.rotation);
+            Instantiate(GunSmokeP, GunSmoke.position, GunSmoke.rotation);
             GameObject bullet = Instantiate(bulletP, FireZone.position, FireZone.rotation);
             Rigidbody2D b = bullet.GetComponent<Rigidbody2D>();
             b.AddForce(FireZone.up * bulletSpeed, ForceMode2D.Impulse);
@@ -90,7 +90,7 @@ public class TankShot : MonoBehaviour
             if (HeldDown > BulletCharge)
             {
                 SoundManager.PlaySound("SuperShot");
-                GameObject Smoke = Instantiate(GunSmokeP, GunSmoke.position, GunSmoke.rotation);
+                Instantiate(GunSmokeP, GunSmoke.position, GunSmoke.rotation);
                 GameObject bullet = Instantiate(bulletS, FireZone.position, FireZone.rotation);
                 Rigidbody2D b = bullet.GetComponent<Rigidbody2D>();
                 b.AddForce(FireZone.up * superBulletSpeed, ForceMode2D.Impulse);
@@ -98,7 +98,7 @@ public class TankShot : MonoBehaviour
             else if (HeldDown > HalfwayBulletCharge && isCharged == false)
             {
                 SoundManager.PlaySound("SuperShot");
-                GameObject Smoke = Instantiate(GunSmokeP, GunSmoke.position, GunSmoke.rotation);
+                Instantiate(GunSmokeP, GunSmoke.position, GunSmoke.rotation);
                 GameObject bullet = Instantiate(bulletHalfS, FireZone.position, FireZone.rotation);
                 Rigidbody2D b = bullet.GetComponent<Rigidbody2D>();
                 b.AddForce(FireZone.up * HalfChargedSuperBulletSpeed, ForceMode2D.Impulse);
